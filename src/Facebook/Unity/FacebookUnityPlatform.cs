@@ -1,0 +1,14 @@
+namespace Facebook.Unity
+{
+    internal enum FacebookUnityPlatform
+    {
+        /// <summary>
+        /// First member, so a default FacebookUnityPlatform value is Unknown.
+        /// </summary>
+        Unknown,
+        Android,
+        IOS,
+        WebGL,
+        WebPlayer,         
+    }
+}

@@ -277,9 +277,9 @@ public class GameController : MonoBehaviour
 
     if (collider2D != null && !GameOver)
     {
-      // The collider hit may belong to a child of the ball, so the parent's tag is also checked; a
-      // collider with no parent would throw here.
-      if (collider2D.tag == "Ball" || collider2D.transform.parent.tag == "Ball")
+      // The collider hit may belong to a child of the ball, so the parent's tag is also checked
+      // when there is a parent.
+      if (collider2D.tag == "Ball" || (collider2D.transform.parent != null && collider2D.transform.parent.tag == "Ball"))
       {
         isSwiping = true;
         timeStartSwipe = Time.time;

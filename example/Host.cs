@@ -36,7 +36,7 @@ public static class Host
       {
         Play(words);
       }
-      catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
+      catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException || e is TargetParameterCountException)
       {
         Console.WriteLine("  usage: wait S | swipe X1 Y1 X2 Y2 S | click Handler [N]");
         continue;

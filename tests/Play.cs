@@ -34,4 +34,18 @@ public abstract class Play
   {
     get { return printed.ToString(); }
   }
+
+  // Swipes from the ball straight at a world point and waits until the ball is out.
+  protected static void KickAt(Vector3 point)
+  {
+    Vector2 way = new Vector2(point.x, point.y + 3.5f);
+    Host.Swipe(360, 192, 360 + way.x / way.magnitude * 300, 192 + way.y / way.magnitude * 300, 0.1f);
+    Host.Wait(1.2f);
+  }
+
+  protected static void SwitchMode()
+  {
+    Host.Click("GameModesBtn2_Onclick");
+    Host.Click(GameController.Instance.ModeInGame == 1 ? "TimeChallengeBtn_Onclick" : "FreeKickBtn_Onclick");
+  }
 }

@@ -540,9 +540,10 @@ public class GameController : MonoBehaviour
         return;
       }
 
-      // Scaling by 60 makes milisecond count sixtieths of a second, independent of the frame rate.
-      milisecond -= Time.deltaTime * 60;
-      float temp = Mathf.Round(milisecond);
+      // Scaling by 80 makes milisecond count eightieths of a second, so each refill of 80 lasts one
+      // second, independent of the frame rate. A frame may take it below 0; that shows as 00.
+      milisecond -= Time.deltaTime * 80;
+      float temp = Mathf.Round(Mathf.Clamp(milisecond, 0, 80));
 
       secondText.text = second + "";
       // Pads single digits, so 7 shows as "07".

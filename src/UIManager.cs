@@ -21,6 +21,7 @@ public class UIManager : MonoBehaviour
     bool rotateWheel;// banh xe vong quay hay chua
     Vector2 currentSwipe;
     Vector2 firstTouchPos;// vi tri cham dau tien
+    bool touchOnWheel;// cham dau tien nam tren banh xe
     Vector2 secondTouchPos;// vi tri move laen
     int[] indexDuplicate;
 
@@ -427,25 +428,29 @@ public class UIManager : MonoBehaviour
             // detect user dau tien cham vao man hinh
             if (Input.GetMouseButtonDown(0))
             {
+                touchOnWheel = false;
                 // lay vi tri 2d cua chuot
                 pointer.position = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
                 // RaycastAll tu vi tri eventsystem
                 EventSystem.current.RaycastAll(pointer, raycastResult);
                 // RaycastAll clears and refills the shared list, sorted so [0] is the topmost UI
-                // hit. The swipe start is recorded only when that hit has the Wheel tag.
+                // hit. The swipe start is recorded only when that hit has the Wheel tag, and only
+                // such a press spins the wheel on release.
                 if (raycastResult.Count != 0)
                 {
                     // set vi tri cham dau tien (ma mui ten swipe xac dinh banh xe quay len, xuong
                     if (raycastResult[0].gameObject.tag == "Wheel")
                     {
                         firstTouchPos = new Vector2(Input.mousePosition.x, Input.mousePosition.y);
+                        touchOnWheel = true;
                     }
                 }
             }
             // Mouse button 0 also reports single touches on mobile by default. The 100-star gate
             // above matches what DecreaseStar takes.
-            if (Input.GetMouseButtonUp(0))
+            if (Input.GetMouseButtonUp(0) && touchOnWheel)
             {
+                touchOnWheel = false;
                 CheckDirection();
             }
         }
@@ -842,7 +847,8 @@ public class UIManager : MonoBehaviour
         wheelObjs[0].sprite = questionsSprite[2];
         bool duplicate = false;
         // xoa cac index da chon de tranh trung hinh tren banh xe
-        System.Array.Clear(indexDuplicate, 0, indexDuplicate.Length);
+        // -1 marks a free entry, so index 0 can still be picked.
+        System.Array.Fill(indexDuplicate, -1);
         // slot counts up while i counts down. With 5 wheel images, slots 4..1 record their picks
         // in indexDuplicate[0..3].
         int slot = 0;

@@ -83,14 +83,12 @@ public class JobTests : Play
 
     Assert.Equal("1", Game.scoreInGame.text);
     Assert.True(Game.RunTimer);
-    Assert.Equal("19", Game.secondText.text);
+    Assert.Equal("18", Game.secondText.text);
     Assert.Contains(Game.ballsArray, ball => ball.activeSelf && !ball.GetComponent<BallScript>().IsThrowing);
 
-    for (int i = 0; i < 300 && !Game.GameOver; i++)
-    {
-      Host.Wait(0.1f);
-    }
-
+    Host.Wait(17.5f);
+    Assert.False(Game.GameOver);
+    Host.Wait(0.5f);
     Assert.True(Game.GameOver);
     Assert.Equal("00:00", Game.secondText.text + ":" + Game.milisecondText.text);
     Assert.Equal(1, PlayerPrefs.GetInt("BestMode2"));
@@ -162,6 +160,8 @@ public class JobTests : Play
     Host.Click("GetItemsBtn_Onclick");
     Assert.True(Game.Paused);
     Host.Wait(0.6f);
+    Host.Swipe(360, 100, 360, 100, 0.1f);
+    Assert.Same(UI.questionsSprite[2], UI.wheelObjs[0].sprite);
     Host.Swipe(360, 400, 360, 900, 0.1f);
     Host.Wait(4.5f);
 

@@ -152,9 +152,7 @@ public class GameController : MonoBehaviour
 
     // Mode 1 keeps only targetArray[0] active and mode 2 keeps [0] and [1]; all higher targets are
     // hidden and wait to be reused by ReplaceTarget.
-    int indexHide = targetArray.Length - 1;
-
-    for (int i = indexHide; i > ModeInGame - 1; i--)
+    for (int i = targetArray.Length - 1; i > ModeInGame - 1; i--)
     {
       if (targetArray[i].activeInHierarchy)
       {
@@ -162,9 +160,7 @@ public class GameController : MonoBehaviour
       }
     }
 
-    int index = scoreArray.Length - 1;
-
-    for (int i = index; i >= 0; i--)
+    for (int i = scoreArray.Length - 1; i >= 0; i--)
     {
       scoreArray[i].GetComponent<Renderer>().sortingLayerName = "Score";
     }
@@ -557,11 +553,9 @@ public class GameController : MonoBehaviour
     ScoreReach += number;
     scoreInGame.text = ScoreReach + "";
 
-    int index = scoreArray.Length - 1;
-
     // Uses the first idle score popup counting from the end; if all popups are active, the score
     // still counts but no popup appears.
-    for (int i = index; i >= 0; i--)
+    for (int i = scoreArray.Length - 1; i >= 0; i--)
     {
       if (!scoreArray[i].transform.parent.gameObject.activeInHierarchy)
       {

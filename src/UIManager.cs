@@ -550,14 +550,13 @@ public class UIManager : MonoBehaviour
         PlayerPrefs.SetInt("StarAmount", amout);
     }
     // thiet lap popup trung thuong
-    void SetNotify(string s, bool a, bool b, bool c)
+    void SetNotify(string text, bool showFirstBtn, bool showSecondBtn, bool showNotify)
     {
-        // a and b toggle notifyBtns[0] and [1], and c toggles the popup; an OWNED result hides
-        // both buttons.
-        notifyText.text = s;
-        notifyBtns[0].SetActive(a);
-        notifyBtns[1].SetActive(b);
-        notify.SetActive(c);
+        // An OWNED result hides both buttons.
+        notifyText.text = text;
+        notifyBtns[0].SetActive(showFirstBtn);
+        notifyBtns[1].SetActive(showSecondBtn);
+        notify.SetActive(showNotify);
     }
     /// <summary>
     /// Called on release. Only the sign of the normalized swipe's y matters: up plays one of the
@@ -934,11 +933,11 @@ public class UIManager : MonoBehaviour
         tabsInCustomizeMenu[1].color = colorChangeTab[1];
         SetTabs(false, false, true);
     }
-    void SetTabs(bool a, bool b, bool c)
+    void SetTabs(bool showBalls, bool showKeepers, bool showNets)
     {
-        tabBalls.SetActive(a);
-        tabKeepers.SetActive(b);
-        tabNets.SetActive(c);
+        tabBalls.SetActive(showBalls);
+        tabKeepers.SetActive(showKeepers);
+        tabNets.SetActive(showNets);
     }
     /// <summary>
     /// type is 1-based: NetBtn_Onclick(3) checks statusNet2, and the ball and keeper handlers do
@@ -947,8 +946,8 @@ public class UIManager : MonoBehaviour
     public void NetBtn_Onclick(int type)
     {
         SoundManager.Instance.click.Play();
-        string Net = "statusNet" + (type - 1);
-        if (PlayerPrefs.GetInt(Net, 0) == 1)
+        string net = "statusNet" + (type - 1);
+        if (PlayerPrefs.GetInt(net, 0) == 1)
         {
             // luu thiet lap da chon net ball(co dang status = 1, chọn currently bat)
             PlayerPrefs.SetInt("ChooseNet", type);

@@ -539,11 +539,11 @@ public class GameController : MonoBehaviour
       // Scaling by 80 makes milisecond count eightieths of a second, so each refill of 80 lasts one
       // second, independent of the frame rate. A frame may take it below 0; that shows as 00.
       milisecond -= Time.deltaTime * 80;
-      float temp = Mathf.Round(Mathf.Clamp(milisecond, 0, 80));
+      float roundedMilisecond = Mathf.Round(Mathf.Clamp(milisecond, 0, 80));
 
       secondText.text = second + "";
       // Pads single digits, so 7 shows as "07".
-      milisecondText.text = temp >= 10 ? temp + "" : "0" + temp;
+      milisecondText.text = roundedMilisecond >= 10 ? roundedMilisecond + "" : "0" + roundedMilisecond;
     }
   }
 

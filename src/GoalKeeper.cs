@@ -34,11 +34,11 @@ public class GoalKeeper : MonoBehaviour {
     {
       // Fraction of the move done; Lerp clamps values over 1, so the keeper stops exactly at
       // NewPos.
-      float temp = (Time.time - TimeStartLerp) / maxTimeToLerp;
+      float part = (Time.time - TimeStartLerp) / maxTimeToLerp;
 
-      transform.position = Vector3.Lerp(CurrentPos, NewPos, temp);
+      transform.position = Vector3.Lerp(CurrentPos, NewPos, part);
 
-      if (temp >= 1)
+      if (part >= 1)
       {
         isLerping = false;
 

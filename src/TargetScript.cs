@@ -90,13 +90,13 @@ public class TargetScript : MonoBehaviour {
 
     if (isLerping)
     {
-      float temp = (Time.time - TimeStartLerp) / maxTimeToLerp;
+      float part = (Time.time - TimeStartLerp) / maxTimeToLerp;
 
-      transform.position = Vector3.Lerp(currentPos, newPos, temp);
+      transform.position = Vector3.Lerp(currentPos, newPos, part);
       // Only the shadow's x follows the target; its height stays fixed.
       shadow.transform.position = new Vector3(transform.position.x, shadow.transform.position.y, 0);
 
-      if (temp >= 1)
+      if (part >= 1)
       {
         isLerping = false;
 
